@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics;
 using System.Windows.Forms;
-using DevExpress.Skins;
-using DevExpress.LookAndFeel;
 using AktualizatorKursuWalut.Controllers;
 using AktualizatorKursuWalut.Models;
 using System;

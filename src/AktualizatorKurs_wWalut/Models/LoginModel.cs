@@ -1,4 +1,5 @@
 using System;
+using AktualizatorKursówWalut.Models;
 
 namespace AktualizatorKursówWalut.Models
 {
@@ -40,5 +41,28 @@ namespace AktualizatorKursówWalut.Models
         {
             return String.Format("{0}. {1}", IndexOfInstance, Name);
         }
+    }
+}
+
+namespace AktualizatorKursuWalut.Models
+{
+    /// <summary>
+    /// Ustawienia połączenia bieżącej instancji, z których korzystają klasy SQL i licencji.
+    /// </summary>
+    public static class LoginModel
+    {
+        //Stały klucz programu do szyfrowania użytkownika, hasła i licencji instancji
+        public static string keyAes = "Wk7$Kursy#Walut!2019";
+        //Podpis programu zapisany na początku licencji
+        public static string SignatureShort = "AKW";
+        //Podpis programu w logach
+        public static string signature = "Aktualizator kursów walut ";
+        public static string SQLserver;
+        public static string SQLdatabase;
+        public static string loginSQL;
+        public static string passwordSQL;
+        public static string licence;
+        public static string NIP;
+        public static LoginModelDto.Authentication Authentication;
     }
 }

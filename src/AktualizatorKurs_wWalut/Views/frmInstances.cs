@@ -45,7 +45,7 @@ namespace AktualizatorKursówWalut.Views
             List<LoginModelDto> logins = instanceList.DataSource as List<LoginModelDto>;
             int count = logins.Count;
 
-            instanceList.SelectedIndex = count;
+            instanceList.SelectedIndex = count - 1;
 
         }
 

@@ -1,0 +1,25 @@
+using DevExpress.XtraEditors;
+using System.Windows.Forms;
+
+namespace AktualizatorKursuWalut.Views
+{
+    /// <summary>
+    /// Okno informacyjne wyświetlane na osobnym wątku podczas sprawdzania konfiguracji
+    /// </summary>
+    public partial class frmSPlash : XtraForm
+    {
+        public frmSPlash(string text)
+        {
+            InitializeComponent();
+            labelControl1.Text = text;
+        }
+
+        /// <summary>
+        /// Uruchamia okno z podanym tekstem; wątek, który je uruchamia, zamyka je przez Abort
+        /// </summary>
+        public static void startForm(object text)
+        {
+            Application.Run(new frmSPlash(text as string));
+        }
+    }
+}
