@@ -1,4 +1,9 @@
+using AktualizatorKursuWalut.Controllers;
+using AktualizatorKursuWalut.Models;
+using AktualizatorKursówWalut.Controllers;
+using Microsoft.Win32;
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -19,6 +24,7 @@ namespace AktualizatorKursowWalut.Tests
         {
             TestDb.Reset();
             TestDb.SetDemo();
+            TestDb.SetNbp(ConfigurationManager.AppSettings["NbpTabelaA"]);
         }
 
         public void Dispose()
@@ -57,12 +63,18 @@ namespace AktualizatorKursowWalut.Tests
             return 0;
         }
 
+        //Klika przycisk o danym napisie; każda kontrolka Mono jest osobnym oknem X z tym napisem
+        static void Click(string text)
+        {
+            Xdotool($"search --name \"^{text}$\" mousemove --window %1 5 5 click 1");
+        }
+
         [Fact]
         public void Bez_argumentow_otwiera_menu_a_z_niego_wybor_instancji()
         {
             first = Start();
             Assert.Equal(1, WaitForWindows(Menu));
-            Xdotool("key Return");
+            Click("Aktualizuj kursy walut");
             Assert.Equal(1, WaitForWindows("Wyb.+r instancji"));
         }
 
@@ -74,7 +86,7 @@ namespace AktualizatorKursowWalut.Tests
             second = Start();
             Assert.Equal(1, WaitForWindows("OK"));
             Assert.Equal(1, WaitForWindows(Menu));
-            Xdotool("key Return");
+            Click("OK");
             Assert.True(second.WaitForExit(10000));
         }
 
@@ -83,7 +95,7 @@ namespace AktualizatorKursowWalut.Tests
         {
             first = Start("foo");
             Assert.Equal(1, WaitForWindows("B.+d"));
-            Xdotool("key Return");
+            Click("OK");
             Assert.True(first.WaitForExit(10000));
             Assert.Equal(0, WaitForWindows(Menu, 1));
         }
@@ -93,6 +105,34 @@ namespace AktualizatorKursowWalut.Tests
         {
             first = Start("InstanceNumber=7");
             Assert.Equal(1, WaitForWindows(Menu));
+        }
+
+        [Fact]
+        public void Instancja_bez_licencji_dziala_jako_demo()
+        {
+            IN_MultiInstance.CreateInstanceInRegistry("Firma", "5", "5250001234", "0", TestDb.Database, TestDb.Server, AES.EncryptString(LoginModel.keyAes, TestDb.User), AES.EncryptString(LoginModel.keyAes, TestDb.Password), "");
+            Registry.CurrentUser.OpenSubKey(@"KursyWalut\Instancja5").Flush();
+
+            first = Start("InstanceNumber=5");
+            Assert.Equal(1, WaitForWindows("Komunikat"));
+            Click("OK");
+
+            Assert.True(first.WaitForExit(30000));
+            Assert.Equal(4, Convert.ToInt32(TestDb.Scalar("select count(*) from cdn.WalKursy")));
+            Assert.Equal(1, Convert.ToInt32(TestDb.Scalar("select count(*) from cdn.Zadania where Zad_Nazwa = @p", "@p", TestDb.DemoTask)));
+        }
+
+        [Fact]
+        public void Bez_polaczenia_z_NBP_kursy_nie_sa_zapisywane()
+        {
+            TestDb.SetNbp("http://127.0.0.1:1/api/exchangerates/tables/A/?format=xml");
+
+            first = Start("InstanceNumber=0");
+
+            Assert.True(first.WaitForExit(30000));
+            Assert.Equal(0, first.ExitCode);
+            Assert.Equal(0, Convert.ToInt32(TestDb.Scalar("select count(*) from cdn.WalKursy")));
+            Assert.Equal(1, Convert.ToInt32(TestDb.Scalar("select count(*) from cdn.ProLog where Log_Typ = @p", "@p", "Error")));
         }
     }
 }

@@ -4,10 +4,10 @@ using AktualizatorKursuWalut.Models;
 using AktualizatorKursówWalut.Controllers;
 using AktualizatorKursówWalut.Models;
 using Microsoft.Win32;
-using System.Collections.Specialized;
+using System;
 using System.Configuration;
 using System.Data.SqlClient;
-using System.Reflection;
+using System.IO;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -21,7 +21,6 @@ namespace AktualizatorKursowWalut.Tests
     static class TestDb
     {
         public const string Server = "127.0.0.1,14339", Database = "Firma", User = "sa", Password = "Kursy2026";
-        public const string Nbp = "http://127.0.0.1:18099/api/exchangerates/tables/A/?format=xml";
         public const string DemoTask = "Kursy walut zakutalizowane za pomocą Akutalizatora Kursu Walut, firmy Valdavan. Pełna wersja znajduje się na stronie kursywalut.example";
 
         //Czyści rejestr instancji, kursy, zadania i tabelę logów oraz stan statyczny programu
@@ -32,7 +31,6 @@ namespace AktualizatorKursowWalut.Tests
             SQL.tableLogConfiguration = false;
             Program.isDemo = true;
             Currencies.ListOfWalMessage.Clear();
-            SetNbp(Nbp);
         }
 
         //Instancja DEMO wskazująca bazę testową, zapisana tak jak robi to okno konfiguracji
@@ -71,12 +69,13 @@ namespace AktualizatorKursowWalut.Tests
             return connection;
         }
 
-        //Adres tabeli NBP w appSettings tego procesu
+        //Adres tabeli NBP w App.config programu uruchamianego w osobnym procesie
         public static void SetNbp(string address)
         {
-            NameValueCollection settings = ConfigurationManager.AppSettings;
-            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
-            settings["NbpTabelaA"] = address;
+            ExeConfigurationFileMap map = new ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AktualizatorKursowWalut.exe.config") };
+            Configuration config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+            config.AppSettings.Settings["NbpTabelaA"].Value = address;
+            config.Save();
         }
     }
 }
