@@ -100,6 +100,8 @@ namespace DevExpress.XtraEditors
     {
         public LabelControl()
         {
+            //Etykieta dopasowuje rozmiar do tekstu
+            AutoSize = true;
             Appearance = new AppearanceObject( this );
         }
 

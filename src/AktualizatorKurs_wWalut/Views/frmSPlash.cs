@@ -1,4 +1,5 @@
 using DevExpress.XtraEditors;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace AktualizatorKursuWalut.Views
@@ -19,7 +20,16 @@ namespace AktualizatorKursuWalut.Views
         /// </summary>
         public static void startForm(object text)
         {
-            Application.Run(new frmSPlash(text as string));
+            frmSPlash splash = new frmSPlash(text as string);
+            try
+            {
+                Application.Run(splash);
+            }
+            catch (ThreadAbortException)
+            {
+                //Okno znika razem z przerwanym wątkiem
+                splash.Dispose();
+            }
         }
     }
 }
