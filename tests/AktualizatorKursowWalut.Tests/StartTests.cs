@@ -56,7 +56,7 @@ namespace AktualizatorKursowWalut.Tests
         {
             for (int i = 0; i < seconds * 4; i++, Thread.Sleep(250))
             {
-                string found = Xdotool($"search --name \"^{title}$\"");
+                string found = Xdotool($"search --onlyvisible --name \"^{title}$\"");
                 if (found != "")
                     return found.Split('\n').Length;
             }
@@ -66,7 +66,9 @@ namespace AktualizatorKursowWalut.Tests
         //Klika przycisk o danym napisie; każda kontrolka Mono jest osobnym oknem X z tym napisem
         static void Click(string text)
         {
-            Xdotool($"search --name \"^{text}$\" mousemove --window %1 5 5 click 1");
+            // Okno komunikatu Mono ustawia swoje położenie już po pokazaniu
+            Thread.Sleep(500);
+            Xdotool($"search --onlyvisible --name \"^{text}$\" mousemove --window %1 5 5 click 1");
         }
 
         [Fact]
