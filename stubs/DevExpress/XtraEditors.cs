@@ -17,6 +17,14 @@ namespace DevExpress.XtraEditors
         }
 
         public FormIconOptions IconOptions { get; }
+
+        //Mono przy Environment.Exit finalizuje okna komunikatów już po zamknięciu GDI+, a to układa od nowa
+        //ukryte okno-właściciela i czyta nieistniejącą czcionkę; przy kończeniu procesu układ jest zbędny
+        protected override void OnLayout( LayoutEventArgs levent )
+        {
+            if ( !Environment.HasShutdownStarted )
+                base.OnLayout( levent );
+        }
     }
 
     public class FormIconOptions
