@@ -16,7 +16,7 @@ namespace AktualizatorKursowWalut.Tests
     /// </summary>
     public class StartTests : IDisposable
     {
-        const string Menu = "Kursy Walut: Menu";
+        const string Menu = "Kursy Walut: Menu", Config = "Kursy Walut: Ustawienie instancji";
         readonly string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AktualizatorKursowWalut.exe");
         Process first, second;
 
@@ -78,6 +78,21 @@ namespace AktualizatorKursowWalut.Tests
             Assert.Equal(1, WaitForWindows(Menu));
             Click("Aktualizuj kursy walut");
             Assert.Equal(1, WaitForWindows("Wyb.+r instancji"));
+        }
+
+        [Fact]
+        public void Dodanie_instancji_zostawia_okno_konfiguracji()
+        {
+            first = Start();
+            Assert.Equal(1, WaitForWindows(Menu));
+            Click("Konfiguracja instancji");
+            Assert.Equal(1, WaitForWindows(Config));
+            Click("Dodaj now.+ instancj.+");
+            Assert.Equal(1, WaitForWindows("Komunikat"));
+            Click("OK");
+            // Zaznaczenie poza końcem listy rzucało wyjątek i okno konfiguracji znikało
+            Thread.Sleep(2000);
+            Assert.Equal(1, WaitForWindows(Config, 1));
         }
 
         [Fact]

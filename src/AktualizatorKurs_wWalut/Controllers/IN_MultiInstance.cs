@@ -142,7 +142,7 @@ namespace AktualizatorKursówWalut.Controllers
                     {
                         // Each subkey must hold every value read below; a missing value makes
                         // ToString throw and aborts the whole listing.
-                        var instance = Registry.CurrentUser.OpenSubKey(RegistryKey).OpenSubKey(s);
+                        var instance = key.OpenSubKey(s);
 
                         LoginModelDto dto = new LoginModelDto
                         {
@@ -165,7 +165,9 @@ namespace AktualizatorKursówWalut.Controllers
                         // Authentication is stored as the enum's integer in text form; an empty or
                         // unreadable value gives 0.
                         dto.AuthenticationFiled = (LoginModelDto.Authentication)auth;
+                        instance.Close();
                     }
+                key.Close();
                 return KeyList;
             }
         }
@@ -219,7 +221,7 @@ namespace AktualizatorKursówWalut.Controllers
                     else
                         foreach (string s in subKeyNames)
                         {
-                            var instance = Registry.CurrentUser.OpenSubKey(RegistryKey, true).OpenSubKey(s, true);
+                            var instance = key.OpenSubKey(s, true);
                             var i = instance.GetValue("InstanceNumber").ToString();
                             if (i == index.ToString())
                             {
@@ -235,8 +237,10 @@ namespace AktualizatorKursówWalut.Controllers
                                 instance.SetValue("Password", dto.Password);
                                 instance.SetValue("Licence", dto.Licence);
                             }
+                            instance.Close();
                         }
                 }
+                key.Close();
             }
         }
 
@@ -321,7 +325,8 @@ namespace AktualizatorKursówWalut.Controllers
         /// </summary>
         public static void LoadConfiguration(String instance)
         {
-            var i = Registry.CurrentUser.OpenSubKey(RegistryKey, true).OpenSubKey(instance, true);
+            var root = Registry.CurrentUser.OpenSubKey(RegistryKey, true);
+            var i = root.OpenSubKey(instance, true);
 
             LoginModel.SQLserver = i.GetValue("Server").ToString();
             LoginModel.SQLdatabase = i.GetValue("Database").ToString();
@@ -335,6 +340,8 @@ namespace AktualizatorKursówWalut.Controllers
             // An unparsable number leaves CurrentInstance at 0.
             bool b = int.TryParse(i.GetValue("InstanceNumber").ToString(), out int index);
             CurrentInstance = index;
+            i.Close();
+            root.Close();
         }
 
         public static bool IsNameExist(string instanceName)

@@ -50,6 +50,7 @@ namespace AktualizatorKursówWalut.Views
                 frmInstances frm = new frmInstances();
                 this.Hide();
                 frm.ShowDialog();
+                return;
             }
 
             // The splash runs on its own thread so it stays visible while settings load and the
@@ -71,6 +72,7 @@ namespace AktualizatorKursówWalut.Views
                 frmInstances frm = new frmInstances();
                 this.Hide();
                 frm.ShowDialog();
+                return;
             }
 
             // Demo mode comes from the DTO found by register name, apart from the "DEMO" name
@@ -120,8 +122,8 @@ namespace AktualizatorKursówWalut.Views
                 {
                     // Removes any task row with exactly this name before the rates are added.
                     string queryDeleteCdn = "Delete from cdn.Zadania where Zad_Nazwa = 'Kursy walut zakutalizowane za pomocą Akutalizatora Kursu Walut, firmy Valdavan. Pełna wersja znajduje się na stronie garnetor.pl' ";
-                    SqlCommand cmdDeleteCdn = new SqlCommand(queryDeleteCdn, SQL.SqlConnection);
-                    cmdDeleteCdn.ExecuteNonQuery();
+                    using (SqlCommand cmdDeleteCdn = new SqlCommand(queryDeleteCdn, SQL.SqlConnection))
+                        cmdDeleteCdn.ExecuteNonQuery();
 
 
                     Currencies currencies = new Currencies();
@@ -138,8 +140,9 @@ namespace AktualizatorKursówWalut.Views
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                IN_NLog.Error(3, "Aktualizacja kursów", ex.Message, -1);
                 MessageBox.Show(this, "Nie udalo się nawiązać połączenie z bazą danych. Spróbuj innej konfiguracji", "Błąd");
                 th.Abort();
                 return;

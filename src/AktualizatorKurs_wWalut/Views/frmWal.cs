@@ -36,6 +36,8 @@ namespace AktualizatorKursówWalut.Views
 
         private void simpleButton1_Click(object sender, EventArgs e)
         {
+            //Menu otwiera już ten przycisk, więc zamknięcie ukrytego okna nie otwiera go drugi raz
+            FormClosed -= frmWal_FormClosed;
             Hide();
             frmMenu frm = new frmMenu();
             frm.ShowDialog();
