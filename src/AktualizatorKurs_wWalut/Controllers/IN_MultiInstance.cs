@@ -23,7 +23,7 @@ namespace AktualizatorKursówWalut.Controllers
         /// </summary>
         public static int CurrentInstance = 0;
         static string RegistryKey = @"KursyWalut";
-        static string RegistryKey2 = @"Instancja";
+        static string InstanceKeyPrefix = @"Instancja";
 
         /// <summary>
         /// Funkcja zwraca true jeżeli licencja instancji jest poprawna
@@ -86,7 +86,7 @@ namespace AktualizatorKursówWalut.Controllers
             var key = Registry.CurrentUser.OpenSubKey(RegistryKey);
             if (key != null)
             {
-                var key_path = RegistryKey2 + number.ToString();
+                var key_path = InstanceKeyPrefix + number;
                 // The root is reopened writable because the handle from the check above is
                 // read-only.
                 key = Registry.CurrentUser.OpenSubKey(RegistryKey, true).CreateSubKey(key_path, true);
@@ -117,7 +117,7 @@ namespace AktualizatorKursówWalut.Controllers
             else
             {
                 // Looks for the subkey named by number 0 (Instancja0), not for the name DEMO.
-                var instance = Registry.CurrentUser.OpenSubKey(RegistryKey).OpenSubKey(RegistryKey2 + "0");
+                var instance = Registry.CurrentUser.OpenSubKey(RegistryKey).OpenSubKey(InstanceKeyPrefix + "0");
                 if (instance == null)
                 {
                     return false;
@@ -150,8 +150,8 @@ namespace AktualizatorKursówWalut.Controllers
                             NIP = instance.GetValue("Nip").ToString(),
                             Server = instance.GetValue("Server").ToString(),
                             Database = instance.GetValue("Database").ToString(),
-                            User = AktualizatorKursuWalut.Controllers.AES.DecryptString(LoginModel.keyAes, instance.GetValue("User").ToString()),
-                            Password = AktualizatorKursuWalut.Controllers.AES.DecryptString(LoginModel.keyAes, instance.GetValue("Password").ToString()),
+                            User = AES.DecryptString(LoginModel.keyAes, instance.GetValue("User").ToString()),
+                            Password = AES.DecryptString(LoginModel.keyAes, instance.GetValue("Password").ToString()),
                             Licence = instance.GetValue("Licence").ToString(),
                         };
                         int index;
@@ -338,7 +338,7 @@ namespace AktualizatorKursówWalut.Controllers
             LoginModel.Authentication = (LoginModelDto.Authentication)auth;
 
             // An unparsable number leaves CurrentInstance at 0.
-            bool b = int.TryParse(i.GetValue("InstanceNumber").ToString(), out int index);
+            int.TryParse(i.GetValue("InstanceNumber").ToString(), out int index);
             CurrentInstance = index;
             i.Close();
             root.Close();
@@ -375,8 +375,8 @@ namespace AktualizatorKursówWalut.Controllers
                 {
                     var instance = key.OpenSubKey(s, true);
                     // Compared as text, so "05" and "5" are different numbers here.
-                    var name = instance.GetValue("InstanceNumber").ToString();
-                    if (name == instanceNumber)
+                    var number = instance.GetValue("InstanceNumber").ToString();
+                    if (number == instanceNumber)
                         return true;
                 }
                 return false;
@@ -392,7 +392,7 @@ namespace AktualizatorKursówWalut.Controllers
             var key = Registry.CurrentUser.OpenSubKey(RegistryKey, true);
             if (key == null)
             {
-                key = Registry.CurrentUser.CreateSubKey(RegistryKey).CreateSubKey(RegistryKey2 + "0");
+                key = Registry.CurrentUser.CreateSubKey(RegistryKey).CreateSubKey(InstanceKeyPrefix + "0");
                 key.SetValue("InstanceName", "DEMO");
                 // Stored as a DWORD while other setups store InstanceNumber as a string; callers
                 // read it through ToString, so both forms compare the same.
