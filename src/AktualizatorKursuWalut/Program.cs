@@ -91,8 +91,8 @@ namespace AktualizatorKursuWalut
                     {
                         // Removes an earlier task entry with this exact text before adding
                         // currencies, so repeated runs leave no duplicate.
-                        string zap1 = "Delete from cdn.Zadania where Zad_Nazwa = 'Kursy walut zakutalizowane za pomocą Akutalizatora Kursu Walut, firmy Valdavan. Pełna wersja znajduje się na stronie kursywalut.example' ";
-                        using (System.Data.SqlClient.SqlCommand cmdsql = new System.Data.SqlClient.SqlCommand(zap1, SQL.SqlConnection))
+                        string queryDeleteCdn = "Delete from cdn.Zadania where Zad_Nazwa = 'Kursy walut zakutalizowane za pomocą Akutalizatora Kursu Walut, firmy Valdavan. Pełna wersja znajduje się na stronie kursywalut.example' ";
+                        using (System.Data.SqlClient.SqlCommand cmdsql = new System.Data.SqlClient.SqlCommand(queryDeleteCdn, SQL.SqlConnection))
                             cmdsql.ExecuteNonQuery();
                         Currencies currencies = new Currencies();
                         currencies.AddCurrencies();

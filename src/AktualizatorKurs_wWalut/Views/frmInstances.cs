@@ -98,8 +98,8 @@ namespace AktualizatorKursówWalut.Views
             // The menu is shown modally after hiding this form, so this call does not return until
             // the menu closes.
             this.Hide();
-            frmMenu SelectCurrencies = new frmMenu();
-            SelectCurrencies.ShowDialog();
+            frmMenu frmMenu = new frmMenu();
+            frmMenu.ShowDialog();
         }
 
 
@@ -123,9 +123,9 @@ namespace AktualizatorKursówWalut.Views
                     //Walidacja pól do zapisu - wszystkie muszą być wypełnione, aby instancja Demo poprawnie mogła się połączyć z bazą
                     if ( ( string.IsNullOrWhiteSpace( ServerText.Text ) || string.IsNullOrWhiteSpace( DbText.Text ) || string.IsNullOrWhiteSpace( userText.Text ) || string.IsNullOrWhiteSpace( passwordText.Text ) ) && ( authenticationCombo.SelectedIndex == 0 ) )
                     {
-                        var missingRequiredFiled = "Pola: " + ServerLabel.Text + ", " + DbLabel.Text + ", " + userLabel.Text + ", " + passwordLabel.Text + " są wymagane!";
+                        var missingRequiredField = "Pola: " + ServerLabel.Text + ", " + DbLabel.Text + ", " + userLabel.Text + ", " + passwordLabel.Text + " są wymagane!";
 
-                        MessageBox.Show( missingRequiredFiled, "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error );
+                        MessageBox.Show( missingRequiredField, "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error );
                         return;
                     }
                     // Windows authentication needs no user or password, so only the server and
@@ -144,16 +144,16 @@ namespace AktualizatorKursówWalut.Views
                     //Walidacja pól do zapisu - wszystkie muszą być wypełnione, aby instancja poprawnie mogła się połączyć z bazą
                     if ( ( string.IsNullOrWhiteSpace( nipText.Text ) || string.IsNullOrWhiteSpace( ServerText.Text ) || string.IsNullOrWhiteSpace( DbText.Text ) || string.IsNullOrWhiteSpace( userText.Text ) || string.IsNullOrWhiteSpace( passwordText.Text ) || string.IsNullOrWhiteSpace( nameText.Text ) ) && ( authenticationCombo.SelectedIndex == 0 ) )
                     {
-                        var missingRequiredFiled = "Pola: " + NazwaLabel.Text + ", " + NipLabel.Text + ", " + ServerLabel.Text + ", " + DbLabel.Text + ", " + userLabel.Text + ", " + passwordLabel.Text + " są wymagane!";
+                        var missingRequiredField = "Pola: " + NazwaLabel.Text + ", " + NipLabel.Text + ", " + ServerLabel.Text + ", " + DbLabel.Text + ", " + userLabel.Text + ", " + passwordLabel.Text + " są wymagane!";
 
-                        MessageBox.Show( missingRequiredFiled, "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error );
+                        MessageBox.Show( missingRequiredField, "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error );
                         return;
                     }
                     if ( ( string.IsNullOrWhiteSpace( nipText.Text ) || string.IsNullOrWhiteSpace( ServerText.Text ) || string.IsNullOrWhiteSpace( DbText.Text ) || string.IsNullOrWhiteSpace( nameText.Text ) ) && ( authenticationCombo.SelectedIndex == 1 ) )
                     {
-                        var missingRequiredFiled = "Pola: " + NazwaLabel.Text + ", " + NipLabel.Text + ", " + ServerLabel.Text + ", " + DbLabel.Text + "są wymagane!";
+                        var missingRequiredField = "Pola: " + NazwaLabel.Text + ", " + NipLabel.Text + ", " + ServerLabel.Text + ", " + DbLabel.Text + "są wymagane!";
 
-                        MessageBox.Show( missingRequiredFiled, "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error );
+                        MessageBox.Show( missingRequiredField, "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error );
                         return;
                     }
                     // A changed number is checked for uniqueness only when it differs from the
@@ -235,7 +235,7 @@ namespace AktualizatorKursówWalut.Views
                         // The record is updated under the number it had before editing, not the
                         // number typed into numberEdit. This lets a renumbered instance replace
                         // its old entry.
-                        int indexOfSelectedItem1 = selectedInstance.IndexOfInstance;
+                        int selectedInstanceNumber = selectedInstance.IndexOfInstance;
 
                         LoginModelDto login = new LoginModelDto()
                         {
@@ -267,7 +267,7 @@ namespace AktualizatorKursówWalut.Views
                             login.AuthenticationFiled = Authentication.UwierzytelnianieWindows;
                         }
 
-                        IN_MultiInstance.UpdateInstance( login, indexOfSelectedItem1 );
+                        IN_MultiInstance.UpdateInstance( login, selectedInstanceNumber );
                         MessageBox.Show( messageLicence, "Komunikat" );
 
                         RefreshListOfInstances();
